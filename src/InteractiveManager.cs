@@ -106,6 +106,11 @@ public class InteractiveManager : MonoBehaviour {      // 游戏和原生交互�
 		isLogin = true;
 	}
 
+	public void SupplementPurchase()
+	{
+		_plugin.Call("SupplementPurchase");
+	}
+
 	//获取补单Id
 	public void BuDan(string s)
 	{

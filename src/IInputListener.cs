@@ -1,0 +1,3 @@
+public interface IInputListener {
+	void InputOccured(InputEventType type);
+}

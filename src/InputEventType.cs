@@ -1,0 +1,6 @@
+public enum InputEventType {
+	Jump,
+	Back,
+	HoldDown,
+	HoldUp
+}

@@ -1,0 +1,3 @@
+public class PlatformChecker {
+	public static PlatformTypes PlatformType = PlatformTypes.Default;
+}
