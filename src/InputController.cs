@@ -61,11 +61,11 @@ public class InputController : MonoBehaviour {
 			{
 				Vector3 pos = Input.mousePosition;
 
-				float v = 0.424f * Screen.height;
-				float h = 0.507f * v;
+				float barrageHeight = 0.424f * Screen.height;
+				float barrageWidth = 0.507f * barrageHeight;
 
 				//底部弹幕区域
-				if (pos.x < h && pos.y < v)
+				if (pos.x < barrageWidth && pos.y < barrageHeight)
 				{
 					return;
 				}
@@ -91,8 +91,8 @@ public class InputController : MonoBehaviour {
 	}
 	
 	private void InputOccured(InputEventType type){
-		foreach(IInputListener input in this.inputListeners){
-			input.InputOccured(type);
+		foreach(IInputListener listener in this.inputListeners){
+			listener.InputOccured(type);
 		}
 	}
 
