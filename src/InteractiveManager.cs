@@ -26,8 +26,7 @@ public class InteractiveManager : MonoBehaviour {      // 游戏和原生交互�
 
 			if (pInstance == null)
 			{   // 如果场景上实例为空，则创建实例
-				GameObject temp = new GameObject("InteractiveManager");
-				pInstance = temp.AddComponent<InteractiveManager>();
+				pInstance = new GameObject("InteractiveManager").AddComponent<InteractiveManager>();
 			}
 
 			return pInstance;
@@ -208,6 +207,6 @@ public class InteractiveManager : MonoBehaviour {      // 游戏和原生交互�
 
 	public string playerPrefsAdd(string playerPrefsKey)
 	{
-		return playerPrefsKey += "_" + userid;
+		return playerPrefsKey + "_" + userid;
 	}
 }
